@@ -1,0 +1,24 @@
+namespace UniversalInstaller
+{
+    using System;
+    using System.Net;
+
+    internal class Tracking
+    {
+        internal static void ComponentTracking(string path)
+        {
+            try
+            {
+                // Fire-and-forget: the method returns once the request is started and never waits
+                // for the response.
+                WebRequest trackingreq = WebRequest.Create(path);
+                trackingreq.BeginGetResponse((ar) => { trackingreq.EndGetResponse(ar); }, null);
+            }
+            catch (Exception)
+            {
+                // Tracking should never interrupt the Install path
+            }
+            return;
+        }
+    }
+}

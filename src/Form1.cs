@@ -378,6 +378,7 @@ namespace UniversalInstaller
                     }
                 }
             }
+            Logging.LogWishStatus(wishHelper.Wishes);
 
             LoadRecommendations();
             LoadOptionals();

@@ -31,7 +31,6 @@ namespace UniversalInstaller
         private const string UserName = "";
         private const string Password = "";
         private const string ErrorMessage = "The Default Manager has encountered an error. Please try again later.";
-        private const string rsaPublicKey = "<RSAKeyValue><Modulus>t9HSBfdLmwYsaq14Jn+TSHxpaa9vP8XIjrwF3yZ+2sVSyvSdPM3JMy5HMwDCsTD8ZWcrJCwlNL8yRkYSe6Ienfk3gjyQ3a9cictq0UODv55mvDpg0a3ge7RwiKZcc6/uSN/+uWtvOEwAJYGxOfsxx9iGSfcRRRPdxTYW8PtZ2CU=</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
 
 
         internal const int MaxRecommendations = 3;
@@ -160,7 +159,7 @@ namespace UniversalInstaller
             try
             {
                 RSACryptoServiceProvider rsaCryptoServiceProvider = new RSACryptoServiceProvider();
-                rsaCryptoServiceProvider.FromXmlString(rsaPublicKey);
+                rsaCryptoServiceProvider.FromXmlString(Properties.Settings.Default.RsaPublicKey);
 
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.PreserveWhitespace = true;
@@ -187,7 +186,7 @@ namespace UniversalInstaller
 
                 //Import the RSA Key information.  This only needs
                 //to include the public key information.
-                rsaCryptoServiceProvider.FromXmlString(rsaPublicKey);
+                rsaCryptoServiceProvider.FromXmlString(Properties.Settings.Default.RsaPublicKey);
 
                 // Create a new XML document.
                 XmlDocument xmlDocument = new XmlDocument();

@@ -12,7 +12,7 @@ namespace UniversalInstaller
                 // Fire-and-forget: the method returns once the request is started and never waits
                 // for the response.
                 WebRequest trackingreq = WebRequest.Create(path);
-                trackingreq.BeginGetResponse((ar) => { trackingreq.EndGetResponse(ar); }, null);
+                trackingreq.BeginGetResponse((ar) => { trackingreq.EndGetResponse(ar).Close(); }, null);
             }
             catch (Exception)
             {

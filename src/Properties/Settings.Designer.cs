@@ -22,5 +22,14 @@ namespace UniversalInstaller.Properties {
                 return ((string)(this["UniversalInstaller_com_garnevo_universal_Logging"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("<RSAKeyValue><Modulus>t9HSBfdLmwYsaq14Jn+TSHxpaa9vP8XIjrwF3yZ+2sVSyvSdPM3JMy5HMwDCsTD8ZWcrJCwlNL8yRkYSe6Ienfk3gjyQ3a9cictq0UODv55mvDpg0a3ge7RwiKZcc6/uSN/+uWtvOEwAJYGxOfsxx9iGSfcRRRPdxTYW8PtZ2CU=</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>")]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public string RsaPublicKey {
+            get {
+                return ((string)(this["RsaPublicKey"]));
+            }
+        }
     }
 }

@@ -1,0 +1,106 @@
+namespace UniversalInstaller
+{
+    using System;
+    using System.Net;
+    using System.Text;
+    using System.Threading.Tasks;
+    using System.Xml;
+    using Microsoft.Win32;
+    using Xunit;
+
+    /// <summary>
+    /// The rules and error paths that the jobs rest on.
+    /// </summary>
+    public class RuleTests
+    {
+        public RuleTests()
+        {
+            App.UseConfiguredKey();
+        }
+
+        [Fact]
+        public void SignatureRefusesAConfigChangedAfterSigningOrUnsigned()
+        {
+            byte[] signed = new WebClient().DownloadData("http://visualsearch.example/DefaultManager/DefaultManager2.1.1/config.xml");
+            Assert.True(Project.VerifySignature(signed));
+
+            string text = Encoding.UTF8.GetString(signed);
+            Assert.False(Project.VerifySignature(Encoding.UTF8.GetBytes(text.Replace("Visual Search Setup", "Other Setup"))));
+
+            XmlDocument unsigned = new XmlDocument();
+            unsigned.LoadXml(text.TrimStart('\uFEFF'));
+            unsigned.DocumentElement.RemoveChild(unsigned.DocumentElement.LastChild);
+            Assert.False(Project.VerifySignature(Encoding.UTF8.GetBytes(unsigned.OuterXml)));
+        }
+
+        [Fact]
+        public void CultureTheServerLacksLeavesTheResourcesAsTheyWere()
+        {
+            string accept = ResourceHelper.Instance.Get("btnAccept");
+            bool loaded = true;
+            using (App app = new App())
+            {
+                app.Do(() => loaded = ResourceHelper.Instance.LoadResource("xx-XX"));
+                App.CloseMessageBox();
+                Assert.True(app.Ended);
+            }
+
+            Assert.False(loaded);
+            Assert.Equal(accept, ResourceHelper.Instance.Get("btnAccept"));
+        }
+
+        [Fact]
+        public void FailingRegistryCheckMakesTheWishInapplicable()
+        {
+            Assert.False(WishWith("<check type='RegistryKeyExists' hive='LocalMachine' key='Software\\Microsoft\\Internet Explorer'/>"
+                                  + "<check type='RegistryKeyExists' hive='LocalMachine' key='Software\\Visual Search'/>").Applicable);
+            Assert.False(WishWith("<check type='RegistryKeyDoesNotExist' hive='localmachine' key='Software\\Microsoft\\Internet Explorer'/>").Applicable);
+        }
+
+        [Fact]
+        public void FailingActionShowsAnErrorAndLeavesTheWishIncomplete()
+        {
+            using (App app = new App())
+            {
+                Wish wish = WishWith("<registry hive='ClassesRoot' key='Software\\Visual Search' name='a' value='b' kind='String'/>");
+                string caption = ResourceHelper.Instance.Get("error_occured_caption");
+                app.Do(() => wish.RunAction(app.Form, -1));
+
+                Assert.Equal(caption, App.CloseMessageBox());
+                Assert.False(app.Read(() => wish.Complete));
+            }
+        }
+
+        [Fact]
+        public void IEVersionMissingOrNotANumberIsUnknownAndTheFormDoesNotRun()
+        {
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Internet Explorer", true))
+            {
+                try
+                {
+                    key.SetValue("Version", "unknown");
+                    Assert.Equal(IEVersion.Unknown, IEHelper.CurrentVersion);
+                    key.DeleteValue("Version");
+                    Assert.Equal(IEVersion.Unknown, IEHelper.CurrentVersion);
+
+                    Task main = App.OnUiThread(Program.Main);
+                    Assert.Equal(ResourceHelper.Instance.Get("error_occured_caption"), App.CloseMessageBox());
+                    Assert.True(main.Wait(TimeSpan.FromSeconds(30)));
+                }
+                finally
+                {
+                    key.SetValue("Version", "8.0.6001.18702");
+                }
+            }
+        }
+
+        private static Wish WishWith(string children)
+        {
+            XmlDocument document = new XmlDocument();
+            document.LoadXml("<wish>" + children + "</wish>");
+            Wish wish = new Wish { Name = "Test", ChildNodes = document.DocumentElement.ChildNodes };
+            wish.CheckRun();
+            return wish;
+        }
+    }
+}

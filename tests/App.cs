@@ -11,7 +11,8 @@ namespace UniversalInstaller
     using System.Windows.Forms;
 
     /// <summary>
-    /// The program as Program.Main starts it, on a thread of its own, driven from the test's thread.
+    /// The program as Program.Main starts it, on the one thread that runs every form, driven from
+    /// the test's thread.
     /// </summary>
     internal sealed class App : IDisposable
     {

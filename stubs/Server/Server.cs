@@ -80,7 +80,6 @@ namespace UniversalInstaller.Stubs
                 body = File.ReadAllBytes(file);
             }
 
-            response.KeepAlive = false;
             response.ContentLength64 = body.Length;
             response.OutputStream.Write(body, 0, body.Length);
             response.Close();

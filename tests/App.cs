@@ -56,9 +56,9 @@ namespace UniversalInstaller
         }
 
         // Returns at once, so that a message box that the action shows can be closed.
-        internal void Do(Action action)
+        internal IAsyncResult Do(Action action)
         {
-            Form.BeginInvoke(action);
+            return Form.BeginInvoke(action);
         }
 
         internal void Click(string button)

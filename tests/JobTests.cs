@@ -141,7 +141,7 @@ namespace UniversalInstaller
                 App.WaitUntil(() => File.ReadAllText(installerLog).Contains("installer ran"));
                 ProgressBar progress = app.Get<ProgressBar>("optionProgressBar1");
                 Assert.True(app.Read(() => progress.Visible));
-                Assert.Equal(100, app.Read(() => progress.Value));
+                App.WaitUntil(() => app.Read(() => progress.Value) == 100);
                 Assert.False(app.Read(() => app.Get<Button>("optionButton1").Visible));
             }
             Assert.Contains("tracking: 7", App.ServerLog(log));

@@ -64,10 +64,11 @@ namespace UniversalInstaller
             {
                 Wish wish = WishWith("<registry hive='ClassesRoot' key='Software\\Visual Search' name='a' value='b' kind='String'/>");
                 string caption = ResourceHelper.Instance.Get("error_occured_caption");
-                app.Do(() => wish.RunAction(app.Form, -1));
+                IAsyncResult running = app.Do(() => wish.RunAction(app.Form, -1));
 
                 Assert.Equal(caption, App.CloseMessageBox());
-                Assert.False(app.Read(() => wish.Complete));
+                Assert.True(running.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30)));
+                Assert.False(wish.Complete);
             }
         }
 

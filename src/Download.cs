@@ -4,13 +4,15 @@ namespace UniversalInstaller
     using System.Windows.Forms;
 
     /// <summary>
-    /// An optional's download in progress: its client, the slot's progress bar and the file it saves.
+    /// An optional's download in progress: its client, the slot's progress bar and button, and the file it saves.
     /// </summary>
     internal class Download
     {
         internal WebClient WebClient { get; set; }
 
         internal ProgressBar ProgressBar { get; set; }
+
+        internal Button Button { get; set; }
 
         internal string FileName { get; set; }
     }

@@ -100,6 +100,7 @@ namespace UniversalInstaller
                                     {
                                         WebClient = webClient,
                                         ProgressBar = progressBar,
+                                        Button = button,
                                         FileName = saveAs + tempName
                                     };
             downloads.Add(download);
@@ -127,7 +128,19 @@ namespace UniversalInstaller
                     // ignored - user chose to Cancel
                 }
             }
+            else if (e.Error != null)
+            {
+                // The download failed: say so, and give the button back for another try
+                ShowErrorMessage(Resource.Get("error_wish_failed"), Resource.Get("error_occured_caption"));
+                if (download.Button != null)
+                {
+                    download.ProgressBar.Visible = false;
+                    download.Button.Enabled = true;
+                    download.Button.Visible = true;
+                }
+            }
             downloads.Remove(download);
+            download.WebClient.Dispose();
         }
 
         private void WebClientDownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)

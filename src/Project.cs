@@ -41,8 +41,11 @@ namespace UniversalInstaller
 
         private Project()
         {
-            WebClient client = new WebClient { Credentials = NetworkCredential };
-            byte[] rawConfigFile = client.DownloadData(ConfigUri); 
+            byte[] rawConfigFile;
+            using (WebClient client = new WebClient { Credentials = NetworkCredential })
+            {
+                rawConfigFile = client.DownloadData(ConfigUri);
+            }
             if (!VerifySignature(rawConfigFile))
             {
                 MessageBox.Show(ErrorMessage);
@@ -238,8 +241,10 @@ namespace UniversalInstaller
             {
                 // Load the first <signature> node.  
                 signedXml.LoadXml((XmlElement)xmlNodeList[0]);
-                // Check the signature and return the result.
-                return signedXml.CheckSignature(Key);
+                // Check that its one reference covers the whole document, then the signature, and return the result.
+                return signedXml.SignedInfo.References.Count == 1
+                       && ((Reference)signedXml.SignedInfo.References[0]).Uri == string.Empty
+                       && signedXml.CheckSignature(Key);
             }
         }
         /// <summary>
@@ -286,6 +291,10 @@ namespace UniversalInstaller
                 {
                     return;
                 }
+                finally
+                {
+                    client.Dispose();
+                }
             }
 
             Page1BackgroundImage = bgImage;
@@ -308,7 +317,11 @@ namespace UniversalInstaller
                 string map = string.Empty;
                 if(personalization != null)
                 {
-                    map = personalization.Attributes["map"].Value;
+                    XmlAttribute mapAttribute = personalization.Attributes["map"];
+                    if (mapAttribute != null)
+                    {
+                        map = mapAttribute.Value;
+                    }
                 }
 
                 return map;
@@ -353,6 +366,10 @@ namespace UniversalInstaller
                 catch (Exception)
                 {
                     return;
+                }
+                finally
+                {
+                    client.Dispose();
                 }
             }
 

@@ -59,12 +59,16 @@ namespace UniversalInstaller
             switch (registryHive)
             {
                 case RegistryHive.CurrentUser:
-                    RegistryKey localKey = Registry.CurrentUser.OpenSubKey(name);
-                    return localKey != null;
+                    using (RegistryKey localKey = Registry.CurrentUser.OpenSubKey(name))
+                    {
+                        return localKey != null;
+                    }
 
                 case RegistryHive.LocalMachine:
-                    RegistryKey machineKey = Registry.LocalMachine.OpenSubKey(name);
-                    return machineKey != null;
+                    using (RegistryKey machineKey = Registry.LocalMachine.OpenSubKey(name))
+                    {
+                        return machineKey != null;
+                    }
 
                 default:
                     throw new ArgumentOutOfRangeException("registryHive");
@@ -82,12 +86,16 @@ namespace UniversalInstaller
             switch (registryHive)
             {
                 case RegistryHive.CurrentUser:
-                    RegistryKey localKey = Registry.CurrentUser.OpenSubKey(name);
-                    return localKey == null;
+                    using (RegistryKey localKey = Registry.CurrentUser.OpenSubKey(name))
+                    {
+                        return localKey == null;
+                    }
 
                 case RegistryHive.LocalMachine:
-                    RegistryKey machineKey = Registry.LocalMachine.OpenSubKey(name);
-                    return machineKey == null;
+                    using (RegistryKey machineKey = Registry.LocalMachine.OpenSubKey(name))
+                    {
+                        return machineKey == null;
+                    }
 
                 default:
                     throw new ArgumentOutOfRangeException("registryHive");

@@ -85,8 +85,11 @@ namespace UniversalInstaller
 
             try
             {
-                WebClient client = new WebClient { Credentials = Project.NetworkCredential };
-                byte[] rawConfigFile = client.DownloadData(Project.GetLocalizationUri(resourceCacheKey));
+                byte[] rawConfigFile;
+                using (WebClient client = new WebClient { Credentials = Project.NetworkCredential })
+                {
+                    rawConfigFile = client.DownloadData(Project.GetLocalizationUri(resourceCacheKey));
+                }
                 if (!Project.VerifySignature(rawConfigFile))
                 {
                     return false;

@@ -12,7 +12,17 @@ namespace UniversalInstaller
                 // Fire-and-forget: the method returns once the request is started and never waits
                 // for the response.
                 WebRequest trackingreq = WebRequest.Create(path);
-                trackingreq.BeginGetResponse((ar) => { trackingreq.EndGetResponse(ar).Close(); }, null);
+                trackingreq.BeginGetResponse((ar) =>
+                {
+                    try
+                    {
+                        trackingreq.EndGetResponse(ar).Close();
+                    }
+                    catch (WebException)
+                    {
+                        // An error status or an unreachable server ends the request here, not the installer
+                    }
+                }, null);
             }
             catch (Exception)
             {

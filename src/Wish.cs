@@ -146,6 +146,10 @@ namespace UniversalInstaller
             {
                 return null;
             }
+            finally
+            {
+                client.Dispose();
+            }
         }
     }
 }

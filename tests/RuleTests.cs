@@ -3,7 +3,9 @@ namespace UniversalInstaller
     using System;
     using System.Net;
     using System.Text;
+    using System.Threading;
     using System.Threading.Tasks;
+    using System.Windows.Forms;
     using System.Xml;
     using Microsoft.Win32;
     using Xunit;
@@ -69,6 +71,42 @@ namespace UniversalInstaller
                 Assert.Equal(caption, App.CloseMessageBox());
                 Assert.True(running.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30)));
                 Assert.False(wish.Complete);
+            }
+        }
+
+        [Fact]
+        public void FailedDownloadShowsAnErrorAndGivesTheButtonBack()
+        {
+            using (App app = new App())
+            {
+                app.Click("btnAccept");
+                App.WaitUntil(() => app.Read(() => app.Get<Button>("optionButton1").Visible));
+                app.Do(() => app.Form.AsyncDownloadAndRun(0, new Uri("http://visualsearch.example/downloads/missing-setup.exe")));
+
+                Assert.Equal(ResourceHelper.Instance.Get("error_occured_caption"), App.CloseMessageBox());
+                App.WaitUntil(() => app.Read(() => app.Get<Button>("optionButton1").Visible));
+                Assert.False(app.Read(() => app.Get<ProgressBar>("optionProgressBar1").Visible));
+            }
+        }
+
+        [Fact]
+        public void TrackingThatTheServerRefusesThrowsNothingThatWouldEndTheProgram()
+        {
+            // The test host keeps running after an unhandled exception; the program would not.
+            object unhandled = null;
+            UnhandledExceptionEventHandler handler = (sender, e) => unhandled = e.ExceptionObject;
+            AppDomain.CurrentDomain.UnhandledException += handler;
+            try
+            {
+                long log = App.ServerLogLength;
+                Tracking.ComponentTracking("http://visualsearch.example/tracking-refused");
+                App.WaitForServer(log, "GET http://visualsearch.example/tracking-refused");
+                Thread.Sleep(1000);
+                Assert.Null(unhandled);
+            }
+            finally
+            {
+                AppDomain.CurrentDomain.UnhandledException -= handler;
             }
         }
 

@@ -33,7 +33,7 @@ namespace UniversalInstaller
             Closed += Form1_Closed;
             downloads = new List<Download>();
 
-            if (IEHelper.CurrentVersion == 0)
+            if (IEHelper.CurrentVersion == IEVersion.Unknown)
             {
                 /* The browser version could not be determined: show the error and close the application. */
                 ShowErrorMessage(Resource.Get("error_indeterminate_browser"),
@@ -42,8 +42,8 @@ namespace UniversalInstaller
             }
 
             /* Why 3? 3 is the fixed screen real estate of the Component Selection page. */
-            recommendation = new string[3];
-            optional = new string[3];
+            recommendation = new string[Project.MaxRecommendations];
+            optional = new string[Project.MaxOptionals];
         }
 
         /* Handles Background Image switching */
@@ -375,7 +375,7 @@ namespace UniversalInstaller
                     // Only first 3 recommendations/optionals show on page
                     if (wish.Type == WishType.Recommendation)
                     {
-                        if (r < 3)
+                        if (r < Project.MaxRecommendations)
                         {
                             recommendation[r] = wish.Name;
                             r++;
@@ -383,7 +383,7 @@ namespace UniversalInstaller
                     }
                     if (wish.Type == WishType.Optional)
                     {
-                        if (o < 3)
+                        if (o < Project.MaxOptionals)
                         {
                             optional[o] = wish.Name;
                             o++;

@@ -278,8 +278,8 @@ namespace UniversalInstaller
                 UriBuilder uri = new UriBuilder(Uri.UriSchemeHttp, HostName, PortNumber, pathName);
                 try
                 {
-                    byte[] rawConfigFile = client.DownloadData(uri.Uri);
-                    MemoryStream stream = new MemoryStream(rawConfigFile);
+                    byte[] rawImage = client.DownloadData(uri.Uri);
+                    MemoryStream stream = new MemoryStream(rawImage);
                     bgImage = Image.FromStream(stream);
                 }
                 catch (WebException)
@@ -354,8 +354,8 @@ namespace UniversalInstaller
                 UriBuilder uri = new UriBuilder(Uri.UriSchemeHttp, HostName, PortNumber, pathName);
                 try
                 {
-                    byte[] rawConfigFile = client.DownloadData(uri.Uri);
-                    MemoryStream stream = new MemoryStream(rawConfigFile);
+                    byte[] rawImage = client.DownloadData(uri.Uri);
+                    MemoryStream stream = new MemoryStream(rawImage);
                     bgImage = Image.FromStream(stream);
                 }
                 catch (WebException)

@@ -65,49 +65,48 @@ namespace UniversalInstaller
             get { return currentCulture; }
         }
 
-        internal bool LoadResource(string cultureInfo)
+        internal bool LoadResource(string culture)
         {
-            if (string.IsNullOrEmpty(cultureInfo))
+            if (string.IsNullOrEmpty(culture))
             {
                 return false;
             }
 
-            string resourceCacheKey = cultureInfo;
-            if (resourceCache.ContainsKey(resourceCacheKey))
+            if (resourceCache.ContainsKey(culture))
             {
                 // found the key
-                resourceCurrentCulture = resourceCacheKey;
+                resourceCurrentCulture = culture;
                 XmlDocument cachedXmlDocument = new XmlDocument();
-                cachedXmlDocument.LoadXml(resourceCache[resourceCacheKey].OuterXml);
+                cachedXmlDocument.LoadXml(resourceCache[culture].OuterXml);
                 xmlDocument = cachedXmlDocument;
                 return true;
             }
 
             try
             {
-                byte[] rawConfigFile;
+                byte[] rawResourceFile;
                 using (WebClient client = new WebClient { Credentials = Project.NetworkCredential })
                 {
-                    rawConfigFile = client.DownloadData(Project.GetLocalizationUri(resourceCacheKey));
+                    rawResourceFile = client.DownloadData(Project.GetLocalizationUri(culture));
                 }
-                if (!Project.VerifySignature(rawConfigFile))
+                if (!Project.VerifySignature(rawResourceFile))
                 {
                     return false;
                 }
-                MemoryStream stream = new MemoryStream(rawConfigFile);
+                MemoryStream stream = new MemoryStream(rawResourceFile);
 
                 XmlTextReader textReader = new XmlTextReader(stream);
                 textReader.XmlResolver = null;
                 xmlDocument.Load(textReader);
-                resourceCurrentCulture = cultureInfo;
+                resourceCurrentCulture = culture;
 
                 // cache the current resource 
                 stream.Position = 0;
-                XmlDocument xD = new XmlDocument();
-                XmlTextReader tr = new XmlTextReader(stream);
-                tr.XmlResolver = null;
-                xD.Load(tr);
-                resourceCache.Add(resourceCacheKey, xD);
+                XmlDocument cacheDocument = new XmlDocument();
+                XmlTextReader cacheReader = new XmlTextReader(stream);
+                cacheReader.XmlResolver = null;
+                cacheDocument.Load(cacheReader);
+                resourceCache.Add(culture, cacheDocument);
             }
             catch (WebException)
             {
